@@ -1,3 +1,4 @@
+using System.Security;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
@@ -7,8 +8,13 @@ namespace VeltaLix
     /// <summary>
     /// Interaction logic for MainWindow.xaml
     /// </summary>
-    public partial class MainWindow : Window
+    public partial class MainWindow : Window, Views.IHavePassword
     {
+        public SecureString Password
+        {
+            get { return PasswordInput.SecurePassword; }
+        }
+
         public MainWindow()
         {
             InitializeComponent();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using VeltaLix.Services;
 using Ralvira.Data;
 using QBFC13Lib;
 using net.Extensions;

@@ -1,4 +1,3 @@
-using VeltaLix.Services;
 using VeltaLix.ViewModels;
 using QBFC13Lib;
 using Ralvira.Data;

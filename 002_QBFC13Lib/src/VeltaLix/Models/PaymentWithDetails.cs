@@ -1,5 +1,4 @@
 using System;
-using VeltaLix.Services;
 using VeltaLix.ViewModels;
 using QBFC13Lib;
 using Ralvira.Data;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using VeltaLix.Services;
 using Ralvira;
 using Microsoft.Win32;
 
@@ -16,7 +15,7 @@ namespace VeltaLix.Models
 
         /// <summary>
         /// Defaults to the Live environment. The HKLM value "EndPoint" set to "staging" in any
-        /// letter case switches to Rehearsal.
+        /// letter case switches to Rehearsal, and "custom" to the BaseApiServiceUrl app setting.
         /// </summary>
         public new static RalviraApiSettings BuildApiSettings()
         {
@@ -24,7 +23,7 @@ namespace VeltaLix.Models
             {
                 ApiKey = "YOUR_API_KEY",
                 SecretKey = "YOUR_SECRET_KEY",
-                DataFormat = OperationDataFormat.JSON,
+                DataFormat = OperationDataFormat.Json,
                 ConsumerIsTrusted = true,
                 Environment = RalviraEnvironment.Live
             };
@@ -39,6 +38,10 @@ namespace VeltaLix.Models
                 if (((string)fidKey.GetValue("EndPoint")).ToLower() == "staging")
                 {
                         apiSettings.Environment = RalviraEnvironment.Rehearsal;
+                }
+                else if (((string)fidKey.GetValue("EndPoint")).ToLower() == "custom")
+                {
+                        apiSettings.Environment = RalviraEnvironment.Custom;
                 }
             }
             catch

@@ -203,7 +203,7 @@ namespace VeltaLix.ViewModels
                 // first read, and cached after that.
                 if (_testMode == "")
                 {
-                    _testMode = RalviraConnect.RalviraController.ApiSettings.Environment == RalviraEnvironment.Test ? "Visible" : "Hidden";
+                    _testMode = RalviraConnect.RalviraController.ApiSettings.Environment == RalviraEnvironment.Rehearsal ? "Visible" : "Hidden";
                     RaisePropertyChanged("TestMode");
                 }
                 return _testMode;
@@ -419,9 +419,9 @@ namespace VeltaLix.ViewModels
 
         public void CheckedLoggedin()
         {
-            // The selected index is passed straight to SwitchAccount, so it must match the order
-            // of GetCompanyAccounts.
-            RalviraConnect.RalviraController.SwitchAccount(SelectedCompany);
+            // The selected index is a position in GetCompanyAccounts; SwitchAccount takes that
+            // account's id.
+            RalviraConnect.RalviraController.SwitchAccount(GetCompanyAccounts[SelectedCompany].AccountID);
 
             if (debugMode)
                 MessageBox.Show("Initialized menuWindow");

@@ -37,6 +37,7 @@ namespace VeltaLix.ViewModels
         #endregion Commands
 
         private BackgroundWorker _worker;
+        private QBSessionManager sessionManager;
 
         private bool _progressEnabled;
         public bool ProgressEnabled

@@ -1,0 +1,7 @@
+namespace Ralvira.Data
+{
+  //============================================
+  public class BankAccount
+  {
+  }
+}

@@ -1,0 +1,10 @@
+namespace Ralvira.Data
+{
+  //============================================
+  public enum InvoiceType
+  {
+    Standard,
+    Credit,
+    CreditWithRetainage
+  }
+}
