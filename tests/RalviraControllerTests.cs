@@ -53,8 +53,7 @@ namespace VeltaLix.Tests
             Assert.Equal("G-1", controller.SyncAPInvoices().Single().InvoiceNumber);
 
             // An id that is not one of the user's accounts is a plain service error.
-            var ex = Assert.Throws<RalviraException>(() => controller.SwitchAccount(1));
-            Assert.IsType<RalviraException>(ex);
+            Assert.Throws<RalviraException>(() => controller.SwitchAccount(1));
         }
 
         [Fact]
@@ -94,39 +93,19 @@ namespace VeltaLix.Tests
         {
             var controller = _service.PointAt(new RalviraSDKController());
             _service.Dispose();
-            var ex = Assert.Throws<RalviraException>(() => controller.ConnectToRalvira("ann@example.com", "", "right", false));
-            Assert.IsType<RalviraException>(ex);
+            Assert.Throws<RalviraException>(() => controller.ConnectToRalvira("ann@example.com", "", "right", false));
         }
 
         /// <summary>
-        /// A controller whose environment keeps the session token given in Token.
+        /// The program's controller, whose environment keeps the session token given in Token.
         /// </summary>
-        private class EnvironmentController : RalviraController
+        private class EnvironmentController : RalviraSDKController
         {
             public static string Token;
-
-            public EnvironmentController()
-                : base(RalviraSDKController.BuildApiSettings(), true)
-            {
-            }
 
             public string CurrentToken
             {
                 get { return AccessToken; }
-            }
-
-            protected override void PersistSessionWithinEnvironment()
-            {
-            }
-
-            protected override string DetermineEmailFromEnvironment()
-            {
-                return null;
-            }
-
-            protected override string DetermineCompanyNameFromEnvironment()
-            {
-                return null;
             }
 
             protected override string DetermineAccessTokenFromEnvironment()
