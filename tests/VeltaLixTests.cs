@@ -28,6 +28,11 @@ namespace VeltaLix.Tests
 
     public class VeltaLixTests
     {
+        private class UnnamedAccount : IQBBaseRef
+        {
+            public IQBStringType FullName { get { return null; } }
+        }
+
         private static BillPaymentCheckRet Check(string bankAccount, string refNumber)
         {
             return new BillPaymentCheckRet
@@ -44,6 +49,7 @@ namespace VeltaLix.Tests
             numbers.AssignLastCheckNumber(new QBList
             {
                 Check("Checking", "CHK0042"), Check("Checking", "CHK0007"), Check("Checking", null),
+                new BillPaymentCheckRet { BankAccountRef = new UnnamedAccount(), RefNumber = new QBValue("9999") },
                 Check("Savings", null), Check("Payroll", "998"), Check("Payroll", "1005"), Check("Petty", "A")
             });
 

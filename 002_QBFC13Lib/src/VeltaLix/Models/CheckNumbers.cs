@@ -36,7 +36,7 @@ namespace VeltaLix.Models
             {
                 var check = retList.GetAt(i);
 
-                if (AccountsList.Exists(item => item._accountName == check.BankAccountRef.FullName.GetValue()))
+                if (check.BankAccountRef.FullName != null && AccountsList.Exists(item => item._accountName == check.BankAccountRef.FullName.GetValue()))
                 {
                     var existing = AccountsList.Find(item => item._accountName == check.BankAccountRef.FullName.GetValue());
 
