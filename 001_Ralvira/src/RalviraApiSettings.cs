@@ -58,7 +58,15 @@ namespace Ralvira
     public RalviraEnvironment Environment
     {
       get { return _environment; }
-      set { _environment = value; }
+      set
+      {
+        if (_environment != value)
+        {
+          _environment = value;
+          // The cached URLs were built for the previous environment's host.
+          _baseApiServiceUrl = _baseOAuthServiceUrl = _accessTokenUrl = _authorizeUrl = _requestTokenUrl = null;
+        }
+      }
     }
 
     //======================================
@@ -178,6 +186,7 @@ namespace Ralvira
         if (Environment == RalviraEnvironment.Custom && !string.Equals(_baseOAuthServiceUrl, value))
         {
           _baseOAuthServiceUrl = value;
+          _accessTokenUrl = _authorizeUrl = _requestTokenUrl = null;
           _isDirty = true;
           FireChangedEvent("BaseOAuthServiceUrl", value);
         }
@@ -203,6 +212,7 @@ namespace Ralvira
         if (!string.Equals(_accessTokenUriResourcePath, value))
         {
           _accessTokenUriResourcePath = (value ?? string.Empty).Trim('/', ' ').ToLower();
+          _accessTokenUrl = null;
           _isDirty = true;
           FireChangedEvent("AccessTokenUriResourcePath", value);
         }
@@ -241,6 +251,7 @@ namespace Ralvira
         if (!string.Equals(_authorizeUriResourcePath, value))
         {
           _authorizeUriResourcePath = (value ?? string.Empty).Trim('/', ' ').ToLower();
+          _authorizeUrl = null;
           _isDirty = true;
           FireChangedEvent("AuthorizeUriResourcePath", value);
         }
@@ -279,6 +290,7 @@ namespace Ralvira
         if (!string.Equals(_requestTokenUriResourcePath, value))
         {
           _requestTokenUriResourcePath = (value ?? string.Empty).Trim('/', ' ').ToLower();
+          _requestTokenUrl = null;
           _isDirty = true;
           FireChangedEvent("RequestTokenUriResourcePath", value);
         }

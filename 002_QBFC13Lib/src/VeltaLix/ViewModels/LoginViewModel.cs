@@ -276,6 +276,9 @@ namespace VeltaLix.ViewModels
         private void TestConnection()
         {
             QBFC13Lib.QBSessionManager sessionManager = new QBFC13Lib.QBSessionManager();
+            // Each flag is set once its step succeeds, so only what was opened is closed.
+            var sessionOpen = false;
+            var connectionOpen = false;
             //clear the error info just to start fresh!
 
             ErrorInfo = "";
@@ -287,7 +290,9 @@ namespace VeltaLix.ViewModels
                 // individual request errors.
                 sessionManager.CreateMsgSetRequest("US",8,0).Attributes.OnError = QBFC13Lib.ENRqOnError.roeContinue;
                 sessionManager.OpenConnection2("", "Fidesync", QBFC13Lib.ENConnectionType.ctLocalQBD);
+                connectionOpen = true;
                 sessionManager.BeginSession(String.Empty, QBFC13Lib.ENOpenMode.omDontCare);
+                sessionOpen = true;
                 HasQBConnectionError = "Hidden";
               
                 
@@ -300,15 +305,20 @@ namespace VeltaLix.ViewModels
                 //if not local then check if it is remote
                 if (ex.Message.ToLower().Contains("connection type could not be found"))
                 {
-                    // The local attempt is closed before the remote one is opened on the same
-                    // session manager.
-                    sessionManager.EndSession();
-                    sessionManager.CloseConnection();
+                    // What the local attempt opened is closed before the remote one is opened on
+                    // the same session manager.
+                    if (sessionOpen)
+                        sessionManager.EndSession();
+                    if (connectionOpen)
+                        sessionManager.CloseConnection();
+                    sessionOpen = connectionOpen = false;
 
                     try
                     {
                         sessionManager.OpenConnection2("", "Fidesync", QBFC13Lib.ENConnectionType.ctRemoteQBD);
+                        connectionOpen = true;
                         sessionManager.BeginSession(String.Empty, QBFC13Lib.ENOpenMode.omDontCare);
+                        sessionOpen = true;
                         // The error banner is cleared only when the remote session opens.
                         // ErrorInfo still holds the local failure, and a remote failure is added
                         // on a new line.
@@ -330,8 +340,10 @@ namespace VeltaLix.ViewModels
             {
                 // Always runs, so a session that was opened only to test the link is never left
                 // open.
-                sessionManager.EndSession();
-                sessionManager.CloseConnection();
+                if (sessionOpen)
+                    sessionManager.EndSession();
+                if (connectionOpen)
+                    sessionManager.CloseConnection();
             }
 
 

@@ -280,10 +280,10 @@ namespace VeltaLix.ViewModels
                 // response is checked by its StatusCode.
                 request.Attributes.OnError = ENRqOnError.roeContinue;
                 sessionManager.OpenConnection2(prefix, "Fidesync", ENConnectionType.ctLocalQBD);
-                sessionManager.BeginSession(string.Empty, ENOpenMode.omDontCare);
-                // Both flags are set only after BeginSession succeeds, so the finally block closes
-                // only what was actually opened.
+                // Each flag is set once its step succeeds, so the finally block closes only what
+                // was actually opened.
                 connectionOpen = true;
+                sessionManager.BeginSession(string.Empty, ENOpenMode.omDontCare);
                 sessionOpen = true;
                 request.AppendVendorQueryRq().ORVendorListQuery.VendorListFilter.ActiveStatus.SetValue(ENActiveStatus.asActiveOnly);
                 //GL Code Request
@@ -563,10 +563,10 @@ namespace VeltaLix.ViewModels
                         else
                         {
                             var billLine = bill.ExpenseLineAddList.Append();
+                            // A bill with neither item lines nor GL codes is posted as one line for
+                            // the total with no account named, as a vendor credit is: the payables
+                            // account is the bill's own other side, not an expense account.
                             billLine.Amount.SetValue((double)invoice.Amount);
-                            // A bill with neither item lines nor GL codes is posted as one line to
-                            // the account named "Accounts Payable".
-                            billLine.AccountRef.FullName.SetValue("Accounts Payable");
                         }
                         bill.TxnDate.SetValue(invoice.InvoiceDate);
                         bill.DueDate.SetValue(invoice.DueDate);
